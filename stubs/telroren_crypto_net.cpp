@@ -116,8 +116,10 @@ static Bytes random_bytes(size_t n) {
   EXPORT void name##_set(void *self, void *value) {                                            \
     guard([&] { obj<T>(self).member = in(value); });                                           \
   }
+#define GETTER(fn, T, member) \
+  EXPORT void *fn(void *self) { return guard([&] { return &obj<T>(self).member; }); }
 #define OBJECT_FIELD(name, T, member, Field)                                                   \
-  EXPORT void *name##_get(void *self) { return guard([&] { return &obj<T>(self).member; }); } \
+  GETTER(name##_get, T, member)                                                                \
   EXPORT void name##_set(void *self, void *value) {                                            \
     guard([&] { obj<T>(self).member = obj<Field>(value, "value"); });                          \
   }
@@ -181,9 +183,12 @@ EXPORT uint32_t telroren_crypto_foundation_TelrorenRandom_Randomize__SWIG_2(void
 
 static Bytes der(unsigned char tag, const Bytes &content) {
   Bytes len;
-  for (size_t n = content.size(); n; n >>= 8) len.insert(len.begin(), static_cast<unsigned char>(n));
-  if (content.size() < 0x80) len = {static_cast<unsigned char>(content.size())};
-  else len.insert(len.begin(), static_cast<unsigned char>(0x80 | len.size()));
+  if (content.size() < 0x80) {
+    len = {static_cast<unsigned char>(content.size())};
+  } else {
+    for (size_t n = content.size(); n; n >>= 8) len.insert(len.begin(), static_cast<unsigned char>(n));
+    len.insert(len.begin(), static_cast<unsigned char>(0x80 | len.size()));
+  }
   return cat({{tag}, len, content});
 }
 
@@ -336,8 +341,6 @@ struct PFSSession {
   Bytes identifier, encryptionSecretKey, decryptionSecretKey, additionalData;
 };
 
-#define GETTER(fn, T, member) \
-  EXPORT void *fn(void *self) { return guard([&] { return &obj<T>(self).member; }); }
 #define IS_EMPTY(fn, T, member) \
   EXPORT int fn(void *self) { return guard([&] { return int(obj<T>(self).member.empty()); }); }
 
@@ -1033,38 +1036,27 @@ NEW(new_telroren_crypto_pythia_TelrorenPythia__SWIG_0, Pythia)
 COPY(new_telroren_crypto_pythia_TelrorenPythia__SWIG_1, Pythia)
 DELETE(telroren_crypto_pythia_TelrorenPythia, Pythia)
 
-#define PYTHIA(name) EXPORT void *telroren_crypto_pythia_TelrorenPythia_##name
-PYTHIA(Blind)(void *self, void *password) {
-  return guard([&] { obj<Pythia>(self);
-    return new PythiaBlindResult(pythia_blind(in(password))); });
-}
-PYTHIA(Deblind)(void *self, void *transformed, void *secret) {
-  return guard([&] { obj<Pythia>(self);
-    return out(pythia_deblind(in(transformed), in(secret))); });
-}
-PYTHIA(ComputeTransformationKeyPair)(void *self, void *keyId, void *secret, void *scopeSecret) {
-  return guard([&] { obj<Pythia>(self);
-    return new PythiaTransformationKeyPair(pythia_key_pair(in(keyId), in(secret), in(scopeSecret))); });
-}
-PYTHIA(Transform)(void *self, void *blinded, void *tweak, void *privateKey) {
-  return guard([&] { obj<Pythia>(self);
-    return new PythiaTransformResult(pythia_transform(in(blinded), in(tweak), in(privateKey))); });
-}
-PYTHIA(Prove)(void *self, void *transformed, void *blinded, void *transformedTweak, void *keyPair) {
-  return guard([&] {
-    obj<Pythia>(self);
-    return new PythiaProveResult(pythia_prove(in(transformed), in(blinded), in(transformedTweak),
-                                                                 obj<PythiaTransformationKeyPair>(keyPair, "transformationKeyPair")));
-  });
-}
-PYTHIA(GetPasswordUpdateToken)(void *self, void *previousKey, void *newKey) {
-  return guard([&] { obj<Pythia>(self);
-    return out(pythia_update_token(in(previousKey), in(newKey))); });
-}
-PYTHIA(UpdateDeblindedWithToken)(void *self, void *deblinded, void *token) {
-  return guard([&] { obj<Pythia>(self);
-    return out(pythia_update_deblinded(in(deblinded), in(token))); });
-}
+// The Pythia object keeps no state; it only has to be there.
+#define PYTHIA_CALL(name, params, body)                                              \
+  EXPORT void *telroren_crypto_pythia_TelrorenPythia_##name params {                 \
+    return guard([&]() -> void * {                                                   \
+      obj<Pythia>(self);                                                             \
+      return body;                                                                   \
+    });                                                                              \
+  }
+PYTHIA_CALL(Blind, (void *self, void *password), new PythiaBlindResult(pythia_blind(in(password))))
+PYTHIA_CALL(Deblind, (void *self, void *transformed, void *secret), out(pythia_deblind(in(transformed), in(secret))))
+PYTHIA_CALL(ComputeTransformationKeyPair, (void *self, void *keyId, void *secret, void *scopeSecret),
+            new PythiaTransformationKeyPair(pythia_key_pair(in(keyId), in(secret), in(scopeSecret))))
+PYTHIA_CALL(Transform, (void *self, void *blinded, void *tweak, void *privateKey),
+            new PythiaTransformResult(pythia_transform(in(blinded), in(tweak), in(privateKey))))
+PYTHIA_CALL(Prove, (void *self, void *transformed, void *blinded, void *transformedTweak, void *keyPair),
+            new PythiaProveResult(pythia_prove(in(transformed), in(blinded), in(transformedTweak),
+                                               obj<PythiaTransformationKeyPair>(keyPair, "transformationKeyPair"))))
+PYTHIA_CALL(GetPasswordUpdateToken, (void *self, void *previousKey, void *newKey),
+            out(pythia_update_token(in(previousKey), in(newKey))))
+PYTHIA_CALL(UpdateDeblindedWithToken, (void *self, void *deblinded, void *token),
+            out(pythia_update_deblinded(in(deblinded), in(token))))
 EXPORT int telroren_crypto_pythia_TelrorenPythia_Verify(void *self, void *transformed, void *blinded, void *tweak,
                                                          void *publicKey, void *proofC, void *proofU) {
   return guard([&] {

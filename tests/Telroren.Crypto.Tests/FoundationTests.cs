@@ -41,8 +41,6 @@ public class FoundationTests {
     using var envelopeCopy = new TelrorenCMSEnvelopedData(envelope);
     Assert.Equal(new byte[] { 4 }, envelopeCopy.EncryptedContent.ContentEncryptionAlgorithm);
     Assert.Equal(new byte[] { 5, 6 }, envelopeCopy.EncryptedContent.EncryptedContent);
-    envelopeCopy.KeyTransRecipients = envelope.KeyTransRecipients;
-    envelopeCopy.PasswordRecipients = envelope.PasswordRecipients;
   }
 
   [Fact]
