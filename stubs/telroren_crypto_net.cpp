@@ -638,7 +638,7 @@ static Bytes seal(const Bytes &kek, const Bytes &plain) {
   return cat({iv, body, gcm_finish(ctx.get(), true)});
 }
 
-static Bytes open(const Bytes &kek, const Bytes &sealed) {
+static Bytes unseal(const Bytes &kek, const Bytes &sealed) {
   if (sealed.size() < iv_size + tag_size) throw Error("malformed wrapped key");
   Ptr<EVP_CIPHER_CTX> ctx = gcm_start(false, kek, Bytes(sealed.begin(), sealed.begin() + iv_size), {});
   Bytes plain = gcm_update(ctx.get(), sealed.data() + iv_size, sealed.size() - iv_size - tag_size);
@@ -753,7 +753,7 @@ struct SeqCipher : CipherBase {
     Ptr<EVP_PKEY> peer(d2i_PUBKEY(nullptr, &p, long(ephemeral.size())));
     check(peer != nullptr, "malformed content info");
     try {
-      return open(agree(privateKey.get(), peer.get()), wrapped);
+      return unseal(agree(privateKey.get(), peer.get()), wrapped);
     } catch (const Error &) {
       throw Error("the private key is wrong");
     }
@@ -774,7 +774,7 @@ struct SeqCipher : CipherBase {
       } else if (kind == 1 && !privateKey) {
         uint32_t iterations = r.integer();
         try {
-          key = open(pbkdf2(password, first, iterations), r.take(0x04));
+          key = unseal(pbkdf2(password, first, iterations), r.take(0x04));
         } catch (const Error &) {
         }
       }
