@@ -200,19 +200,20 @@ static Bytes der_uint(uint32_t v) {
   return der(0x02, b);
 }
 
-// The size of the DER element (tag, length and content) that starts data; 0 where its header is
-// incomplete or holds no definite length.
-static size_t der_size(const unsigned char *p, size_t n) {
+// The size of the DER element (tag, length and content) that starts data, and of its header in
+// head; 0 where its header is incomplete or holds no definite length.
+static size_t der_size(const unsigned char *p, size_t n, size_t *head = nullptr) {
   if (n < 2) return 0;
-  size_t len = p[1], head = 2;
+  size_t len = p[1], headSize = 2;
   if (len & 0x80) {
     size_t k = len & 0x7f;
     if (k == 0 || k > 4 || n < 2 + k) return 0;
     len = 0;
     for (size_t i = 0; i < k; i++) len = len << 8 | p[2 + i];
-    head += k;
+    headSize += k;
   }
-  return head + len;
+  if (head) *head = headSize;
+  return headSize + len;
 }
 
 static size_t sequence_size(const Bytes &data) {
@@ -226,9 +227,8 @@ struct DerReader {
   bool done() const { return pos == b.size(); }
   Bytes take(unsigned char tag) {
     const unsigned char *p = b.data() + pos;
-    size_t n = b.size() - pos, size = der_size(p, n);
+    size_t n = b.size() - pos, head = 0, size = der_size(p, n, &head);
     if (!size || size > n || p[0] != tag) throw Error("malformed content info");
-    size_t head = p[1] & 0x80 ? 2 + (p[1] & 0x7f) : 2;
     pos += size;
     return Bytes(p + head, p + size);
   }
