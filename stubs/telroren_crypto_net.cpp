@@ -375,41 +375,27 @@ DELETE(telroren_crypto_pfs_TelrorenPFSInitiatorPublicInfo, PFSInitiatorPublicInf
 GETTER(telroren_crypto_pfs_TelrorenPFSInitiatorPublicInfo_GetIdentityPublicKey, PFSInitiatorPublicInfo, identityPublicKey)
 GETTER(telroren_crypto_pfs_TelrorenPFSInitiatorPublicInfo_GetEphemeralPublicKey, PFSInitiatorPublicInfo, ephemeralPublicKey)
 
-EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo__SWIG_0(void *identity, void *longTerm, void *oneTime) {
-  return guard([&] {
-    return new PFSResponderPrivateInfo{obj<PFSPrivateKey>(identity, "identityPrivateKey"),
-                                       obj<PFSPrivateKey>(longTerm, "longTermPrivateKey"),
-                                       obj<PFSPrivateKey>(oneTime, "oneTimePrivateKey")};
-  });
-}
-EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo__SWIG_1(void *identity, void *longTerm) {
-  return guard([&] {
-    return new PFSResponderPrivateInfo{obj<PFSPrivateKey>(identity, "identityPrivateKey"),
-                                       obj<PFSPrivateKey>(longTerm, "longTermPrivateKey"), {}};
-  });
-}
-DELETE(telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo, PFSResponderPrivateInfo)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo_GetIdentityPrivateKey, PFSResponderPrivateInfo, identityPrivateKey)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo_GetLongTermPrivateKey, PFSResponderPrivateInfo, longTermPrivateKey)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPrivateInfo_GetOneTimePrivateKey, PFSResponderPrivateInfo, oneTimePrivateKey)
-
-EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponderPublicInfo__SWIG_0(void *identity, void *longTerm, void *oneTime) {
-  return guard([&] {
-    return new PFSResponderPublicInfo{obj<PFSPublicKey>(identity, "identityPublicKey"),
-                                      obj<PFSPublicKey>(longTerm, "longTermPublicKey"),
-                                      obj<PFSPublicKey>(oneTime, "oneTimePublicKey")};
-  });
-}
-EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponderPublicInfo__SWIG_1(void *identity, void *longTerm) {
-  return guard([&] {
-    return new PFSResponderPublicInfo{obj<PFSPublicKey>(identity, "identityPublicKey"),
-                                      obj<PFSPublicKey>(longTerm, "longTermPublicKey"), {}};
-  });
-}
-DELETE(telroren_crypto_pfs_TelrorenPFSResponderPublicInfo, PFSResponderPublicInfo)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPublicInfo_GetIdentityPublicKey, PFSResponderPublicInfo, identityPublicKey)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPublicInfo_GetLongTermPublicKey, PFSResponderPublicInfo, longTermPublicKey)
-GETTER(telroren_crypto_pfs_TelrorenPFSResponderPublicInfo_GetOneTimePublicKey, PFSResponderPublicInfo, oneTimePublicKey)
+// The responder's private and public info differ only in their key type, Private or Public.
+#define RESPONDER_INFO(Kind)                                                                                                         \
+  EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info__SWIG_0(void *identity, void *longTerm, void *oneTime) {     \
+    return guard([&] {                                                                                                               \
+      return new PFSResponder##Kind##Info{obj<PFS##Kind##Key>(identity, "identity" #Kind "Key"),                                     \
+                                          obj<PFS##Kind##Key>(longTerm, "longTerm" #Kind "Key"),                                     \
+                                          obj<PFS##Kind##Key>(oneTime, "oneTime" #Kind "Key")};                                      \
+    });                                                                                                                              \
+  }                                                                                                                                  \
+  EXPORT void *new_telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info__SWIG_1(void *identity, void *longTerm) {                    \
+    return guard([&] {                                                                                                               \
+      return new PFSResponder##Kind##Info{obj<PFS##Kind##Key>(identity, "identity" #Kind "Key"),                                     \
+                                          obj<PFS##Kind##Key>(longTerm, "longTerm" #Kind "Key"), {}};                                \
+    });                                                                                                                              \
+  }                                                                                                                                  \
+  DELETE(telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info, PFSResponder##Kind##Info)                                             \
+  GETTER(telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info_GetIdentity##Kind##Key, PFSResponder##Kind##Info, identity##Kind##Key) \
+  GETTER(telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info_GetLongTerm##Kind##Key, PFSResponder##Kind##Info, longTerm##Kind##Key) \
+  GETTER(telroren_crypto_pfs_TelrorenPFSResponder##Kind##Info_GetOneTime##Kind##Key, PFSResponder##Kind##Info, oneTime##Kind##Key)
+RESPONDER_INFO(Private)
+RESPONDER_INFO(Public)
 
 NEW(new_telroren_crypto_pfs_TelrorenPFSSession__SWIG_0, PFSSession)
 EXPORT void *new_telroren_crypto_pfs_TelrorenPFSSession__SWIG_1(void *identifier, void *encryptionSecretKey,
